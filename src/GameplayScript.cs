@@ -72,7 +72,6 @@ public class GameplayScript : MonoBehaviour
         {
            FindObjectOfType<CarController>().engine.powerArray[1] =  FindObjectOfType<CarController>().engine.powerArray[1] * 2;
             isBoost = true;
-            Boostimage.gameObject.GetComponent<Button>().enabled = false;
             timeslot = 2;
             watchvideocount.text = "0";
         }
@@ -158,7 +157,7 @@ public class GameplayScript : MonoBehaviour
         RewardText.text = (500 * CurrentLevel) + "";
         PlayerPrefs.SetInt("UserCash", Money);
        
-		if (CurrentLevel == TotalLevels) {
+		if (CurrentLevel == TotalLevels && TotalLevels < 30) {
 			TotalLevels++;
             PlayerPrefs.SetInt ("totalLevels", TotalLevels);
 		}

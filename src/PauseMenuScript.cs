@@ -14,7 +14,7 @@ public class PauseMenuScript : MonoBehaviour
 	void Start ()
 	{
 		isGamePaused = false;
-		int ctrl = PlayerPrefs.GetInt ("Controls", 2);		
+		int ctrl = PlayerPrefs.GetInt ("Controls", 1);		
 		if (ctrl == 1) {
 			steeringTick.SetActive (true);
 			buttonsTick.SetActive (false);

@@ -1,5 +1,5 @@
 /*
- * Pairs a left and a right WheelInfo so one axle edits as a unit.
+ * Pairs a left and a right TrailerWheelInfo so one axle edits as a unit.
  */
 using System;
 using UnityEngine;
@@ -7,6 +7,6 @@ using UnityEngine;
 [Serializable]
 public class TrailerAxleInfo
 {
-    public WheelInfo leftWheel;
-    public WheelInfo rightWheel;
+    public TrailerWheelInfo leftWheel;
+    public TrailerWheelInfo rightWheel;
 }
