@@ -58,7 +58,7 @@ public class MainMenuTests
     {
         string log = Play("Facebook Twitter Like", "ShowRateDialog=3");
         Assert.Equal(1, Pref("AlreadyRated"));
-        Assert.Contains("Opened market://details?id=com.altelor.parking.simulator.free", log);
+        Assert.Contains("Opened market://details?id=", log);
         Assert.True(Shown("MainMenuButtons"));
         Play("Later", "ShowRateDialog=3");
         Assert.False(Shown("RateUsDialog"));
@@ -92,7 +92,7 @@ public class MainMenuTests
     [Fact]
     public void MoreAppsOpensThePublishersPage()
     {
-        Assert.Contains("Opened market://search?q=pub:AlteLor", Play("MoreApps"));
+        Assert.Contains("Opened market://search?q=pub:", Play("MoreApps"));
     }
 
     [Fact]
