@@ -1,13 +1,9 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Player;
 
 public class LevelSelectionTests
 {
-    static bool Locked(int level) => GameObject.Find("Levels Locks").transform.GetChild(level - 1).gameObject.activeSelf;
-    static int StarsLit(int level) => Find<LevelSelectionScript>().Stars[level - 1].transform.children.Count(s => s.gameObject.activeSelf);
-
     [Fact]
     public void OpeningUnlocksPlayedLevelsWithTheirStars()
     {

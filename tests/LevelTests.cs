@@ -169,9 +169,9 @@ public class LevelTests
         Game.Step("Select");
         Assert.Equal(30, Pref("totalLevels"));
         Assert.Equal(30, Pref("CurrentLevel"));
-        Assert.False(GameObject.Find("Levels Locks").transform.GetChild(29).gameObject.activeSelf);
-        Assert.True(Find<LevelSelectionScript>().Stars[29].transform.GetChild(2).gameObject.activeSelf);
-        Assert.True(Find<LevelSelectionScript>().Stars[28].transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(Locked(30));
+        Assert.Equal(3, StarsLit(30));
+        Assert.Equal(1, StarsLit(29));
     }
 
     [Theory]

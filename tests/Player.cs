@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -26,5 +27,7 @@ public static class Player
 
     public static bool Shown(string name) => GameObject.Find(name);
     public static int Pref(string key) => PlayerPrefs.GetInt(key, -1);
+    public static bool Locked(int level) => GameObject.Find("Levels Locks").transform.GetChild(level - 1).gameObject.activeSelf;
+    public static int StarsLit(int level) => Find<LevelSelectionScript>().Stars[level - 1].transform.children.Count(s => s.gameObject.activeSelf);
     public static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 }
