@@ -99,8 +99,9 @@ public class BusSelectionScriptNew : MonoBehaviour
     void Update()
     {
         // The arrows hide at the ends of the range, so the buttons never reach the wrap-around
-        // branches in the click handlers.
-        if (currentBus == 1)
+        // branches in the click handlers, and while a buy dialog is open.
+        bool dialogOpen = BuyDialog.activeSelf || NotEnoughCashDialog.activeSelf;
+        if (currentBus == 1 || dialogOpen)
         {
             leftButton.SetActive(false);
         }
@@ -108,7 +109,7 @@ public class BusSelectionScriptNew : MonoBehaviour
         {
             leftButton.SetActive(true);
         }
-        if (currentBus == 7)
+        if (currentBus == 7 || dialogOpen)
         {
             rightButton.SetActive(false);
         }

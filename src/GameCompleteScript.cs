@@ -70,11 +70,9 @@ public class GameCompleteScript : MonoBehaviour
             case ShowResult.Finished:
                 Debug.Log("The ad was successfully shown.");
                 int cash = PlayerPrefs.GetInt("UserCash");
-                // At level 3 this adds 3000 and shows 3000, then takes 500 off, so the saved cash
-                // rises by 2500.
+                // At level 3 this adds 3000 and shows 3000.
                 cash += 500 * currentLevel * 2;
                 FindObjectOfType<GameplayScript>().RewardText.text = (500 * currentLevel * 2)+string.Empty;
-                cash-=500;
                 PlayerPrefs.SetInt("UserCash",cash);
                 break;
             case ShowResult.Skipped:

@@ -171,7 +171,7 @@ public class MainMenuScriptNew : MonoBehaviour
                 int coins = PlayerPrefs.GetInt("UserCash");
                 coins += 500;
                 PlayerPrefs.SetInt("UserCash", coins);
-                cashText.text = coins + "";
+                cashText.text = coins + " Xp";
                 break;
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");

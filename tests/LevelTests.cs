@@ -151,7 +151,7 @@ public class LevelTests
     public void CompleteDialogNextHomeAndVideo()
     {
         Play(IntoLevel + "touch:Finish wait:4 WatchVideo");
-        Assert.Equal(1000, Pref("UserCash"));
+        Assert.Equal(1500, Pref("UserCash"));
         Assert.Equal("1000", Find<GameplayScript>().RewardText.text);
         Game.Step("Next");
         Assert.Equal(2, Pref("CurrentLevel"));

@@ -98,7 +98,7 @@ public class MainMenuTests
     [Fact]
     public void FinishedVideoAddsCash()
     {
-        Assert.Contains("Cash \"600\"", Play("Video", "UserCash=100"));
+        Assert.Contains("Cash \"600 Xp\"", Play("Video", "UserCash=100"));
         Assert.Equal(600, Pref("UserCash"));
     }
 

@@ -30,7 +30,7 @@ public class ShowroomTests
     [Fact]
     public void BuyingTakesThePriceAndOwnsTheBus()
     {
-        Play("Play Right Buy BuyYes", "UserCash=1500");
+        Play("Play Right Buy Right BuyYes", "UserCash=1500");
         Assert.Equal(1, Pref("Bus2Status"));
         Assert.Equal(500, Pref("UserCash"));
         Assert.False(Shown("BuyDialog"));
