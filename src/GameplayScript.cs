@@ -37,8 +37,8 @@ public class GameplayScript : MonoBehaviour
 	{
         car = PlayerPrefs.GetInt ("SelectedBus");
         vehicles [car - 1].SetActive (true);
-        FindObjectOfType<VehicleCameraController> ().target = vehicles [car - 1].gameObject.transform;
-        FindObjectOfType<VehicleCameraController> ().targetFixedPosition = vehicles [car - 1].gameObject.transform.GetChild (0).transform;
+        FindObjectOfType<VehicleCameraController> ().target = vehicles [car - 1].transform;
+        FindObjectOfType<VehicleCameraController> ().targetFixedPosition = vehicles [car - 1].transform.GetChild (0);
         int ctrl = PlayerPrefs.GetInt ("Controls", 1);
         if (ctrl == 2) {
 			GameButtons [0].SetActive (true);
@@ -79,7 +79,7 @@ public class GameplayScript : MonoBehaviour
         {
             var options = new ShowOptions { resultCallback = HandleShowResult };
             Advertisement.Show("rewardedVideo", options);
-            Boostimage.gameObject.GetComponent<Button>().enabled = false;
+            Boostimage.GetComponent<Button>().enabled = false;
             timeslot = 3;
             isBoostComp = true;
         }
@@ -151,9 +151,7 @@ public class GameplayScript : MonoBehaviour
         int Money = PlayerPrefs.GetInt("UserCash");
 		Money += 500 * CurrentLevel;
        
-		float timeLeft = currentTime;
-		
-        StarClass.SetStars(CurrentLevel, timeLeft, star1, star2, star3);
+        StarClass.SetStars(CurrentLevel, currentTime, star1, star2, star3);
         RewardText.text = (500 * CurrentLevel) + "";
         PlayerPrefs.SetInt("UserCash", Money);
        
