@@ -470,7 +470,6 @@ public class BusSelectionScriptNew : MonoBehaviour
             //transferring the selected bus value to the gameplay
             PlayerPrefs.SetInt("SelectedBus", currentBus);
 
-            int level = PlayerPrefs.GetInt("CurrentLevel");
             GameObject.Find("Loading").GetComponent<Image>().enabled = true;
             Application.LoadLevel("LevelSelection");
 

@@ -10,7 +10,6 @@ public class LevelManagerScript : MonoBehaviour
 	void Start ()
 	{
 		LevelParent = GameObject.Find ("Levels");
-		int CurrentLevel = PlayerPrefs.GetInt ("CurrentLevel", 1);
 	}
 	
 	// Update is called once per frame

@@ -22,7 +22,6 @@ public class LevelSelectionScript : MonoBehaviour
 		for (int i = 0; i < 30; i++) {
 			locks [i] = l.transform.GetChild (i).gameObject;
 		}
-		int s = PlayerPrefs.GetInt ("level" + currentlevel + "stars");
 		for (int i = 0; i < totalLevels; i++) {
 			int ns = PlayerPrefs.GetInt ("level" + (i + 1) + "stars");
 			for (int j = 0; j < ns; j++) {
