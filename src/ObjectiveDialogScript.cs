@@ -23,8 +23,8 @@ public class ObjectiveDialogScript : MonoBehaviour {
         if (mode == 1)
         {
             print("heelooooo");
-            StuntFailScript[] GameButtons = FindObjectsOfType<StuntFailScript>();
-            foreach (StuntFailScript g in GameButtons)
+            StuntFailScript[] failTriggers = FindObjectsOfType<StuntFailScript>();
+            foreach (StuntFailScript g in failTriggers)
             {
                 Destroy(g);
             }
